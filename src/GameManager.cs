@@ -45,6 +45,8 @@ public class GameManager : MonoBehaviour
     void Start()
     {
         scorecounter = 0;
+        Constants.isgameover = false;
+        Constants.Isgamepaused = false;
         // Both tables are indexed by scene index minus 3, so the first level scene must be scene
         // 3; the enemy table has five entries, so scene 8 or higher would throw.
         timeperlevel = new int[10] { 140, 150, 160, 160, 200, 160, 180, 200, 220, 240 };
@@ -171,8 +173,8 @@ public class GameManager : MonoBehaviour
                 {
                     scoreSource.GetComponent<AudioSource>().PlayOneShot(pointsound);
                 }
-                pointcounter.text = scorecounter.ToString();
                 scorecounter++;
+                pointcounter.text = scorecounter.ToString();
             }
         }
 
@@ -181,7 +183,7 @@ public class GameManager : MonoBehaviour
     }
     /// <summary>
     /// Called by GameTimer when time runs out; it hides the same dialog child as a win on the last
-    /// level, and shows the saved "Total_kills" rather than this level's count.
+    /// level, and shows this level's kills.
     /// </summary>
     public void Time_up_dialog()
     {
@@ -191,7 +193,7 @@ public class GameManager : MonoBehaviour
         gametimer.Pause_time();
         game_over_dialog.transform.GetChild(1).GetChild(0).gameObject.SetActive(false);
         game_over_dialog.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (PlayerPrefs.GetInt("Seconds") / 60).ToString() + ": " + (PlayerPrefs.GetInt("Seconds") % 60) + " Sec";
-        game_over_dialog.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = PlayerPrefs.GetInt("Total_kills").ToString();
+        game_over_dialog.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = Constants.totalenemieskilled.ToString();
     }
     public void Resume_buttonclick()
     {

@@ -24,9 +24,8 @@ public class GameTimer : MonoBehaviour
     }
     void Update()
     {
-        // The label uses temp from the last frame, so it trails the real time by one frame.
-        timer_text.GetComponent<Text>().text = (temp / 60).ToString() + ": " + (temp % 60) ;
         temp = GameManager.timeperlevel[Application.loadedLevel - 3] - (int)current_time;
+        timer_text.GetComponent<Text>().text = (temp / 60).ToString() + ": " + (temp % 60) ;
         PlayerPrefs.SetInt("Seconds", (int)current_time);
         if (TimerCompleted() && !Constants.isgameover && !Constants.Isgamepaused)
         {

@@ -29,10 +29,7 @@ public class GunWalkEffect : MonoBehaviour
             factorX = -maxamount;
         }
 
-        // def.z is a quaternion component, not an angle, yet it is added to a value used as Euler
-        // degrees.
-        Quaternion final = Quaternion.Euler(0, 0, def.z + factorX);
-        // The lerp factor is scaled by amount, so a larger amount also makes the sway faster.
-        transform.localRotation = Quaternion.Lerp(transform.localRotation, final, Time.deltaTime * amount * smooth);
+        Quaternion final = new Quaternion(def.x, def.y, def.z + factorX, def.w);
+        transform.localRotation = Quaternion.Lerp(transform.localRotation, final, Time.deltaTime * smooth);
     }
 }

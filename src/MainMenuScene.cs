@@ -107,7 +107,7 @@ public class MainMenuScene : MonoBehaviour
         GetComponent<AudioSource>().PlayOneShot(click);
         Application.LoadLevel(1);
     }
-    void Exitbutton()
+    public void Exitbutton()
     {
 
 
@@ -124,7 +124,7 @@ public class MainMenuScene : MonoBehaviour
 
 
     }
-    void On_noClick()
+    public void On_noClick()
     {
         isActive = false;
 

@@ -82,19 +82,15 @@ public class adstest
     {
         CBExternal.showInterstitial(CBLocation.Default);
     }
-    /// <summary>
-    /// Despite the names, this method shows the AdMob interstitial and Show_Admob_InterstitialAd
-    /// loads it.
-    /// </summary>
     public void Load_Admob_InterstitialAd()
     {
-        AdmobAd.Instance().ShowInterstitialAd();
+        AdmobAd.Instance().LoadInterstitialAd(false);
 
 
     }
     public void Show_Admob_InterstitialAd()
     {
-        AdmobAd.Instance().LoadInterstitialAd(false);
+        AdmobAd.Instance().ShowInterstitialAd();
     }
 
     public IEnumerator displayunityads()

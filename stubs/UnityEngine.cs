@@ -334,13 +334,6 @@ namespace UnityEngine
             return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
         }
 
-        // Degrees, turned in Unity's order: z, then x, then y.
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            float r = MathF.PI / 360, cx = MathF.Cos(x * r), sx = MathF.Sin(x * r), cy = MathF.Cos(y * r), sy = MathF.Sin(y * r), cz = MathF.Cos(z * r), sz = MathF.Sin(z * r);
-            return new Quaternion(sx * cy * cz + cx * sy * sz, cx * sy * cz - sx * cy * sz, cx * cy * sz - sx * sy * cz, cx * cy * cz + sx * sy * sz);
-        }
-
         public override string ToString() => $"({x:0.####}, {y:0.####}, {z:0.####}, {w:0.####})";
     }
 
