@@ -41,7 +41,7 @@ public static class Host
         switch (words[0])
         {
             case "click":
-                Button button = Runner.Objects.Where(o => o.activeInHierarchy && o.name == arg).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
+                Button button = GameObject.Find(arg)?.GetComponent<Button>();
                 if (button == null) { Console.WriteLine("No active button " + arg); return; }
                 button.onClick.Invoke();
                 break;
