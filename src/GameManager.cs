@@ -165,8 +165,8 @@ public class GameManager : MonoBehaviour
                 AdmobAd.Instance().LoadInterstitialAd(false);// show ad
                 showad = true;
             }
-            // The score climbs by one point each frame until it reaches gunpoints, so the shown
-            // total lags and a point sound keeps replaying.
+            // The score climbs by one point each frame until it reaches gunpoints, and a point sound
+            // keeps replaying.
             if (Constants.gunpoints > scorecounter)
             {
                 if (!scoreSource.isPlaying)

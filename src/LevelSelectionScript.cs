@@ -94,6 +94,7 @@ public class LevelSelectionScript : MonoBehaviour
 			
 			objective.gameObject.SetActive(true);
 			
+		  StopAllCoroutines();
 		  StartCoroutine(TypeWiter());
         
 		}
