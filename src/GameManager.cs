@@ -101,7 +101,7 @@ public class GameManager : MonoBehaviour
         if (Application.platform == RuntimePlatform.Android)
         {
             AdmobAd.Instance().HideBannerAd();
-            adstest.Instance.CacheLeatbolt();
+            adstest.Instance.CacheLeadbolt();
         }
     }
 
@@ -212,7 +212,7 @@ public class GameManager : MonoBehaviour
         if (Application.platform == RuntimePlatform.Android)
 			{
 				
-				StartCoroutine(adstest.Instance.ShowLeadboltIntertestial());
+				StartCoroutine(adstest.Instance.ShowLeadboltInterstitial());
 				
 			}
         click_source.GetComponent<AudioSource>().PlayOneShot(button_clicksound);
@@ -225,7 +225,7 @@ public class GameManager : MonoBehaviour
         if (Application.platform == RuntimePlatform.Android)
 			{
 				
-				adstest.Instance.ShowChatboost();
+				adstest.Instance.ShowChartboost();
 				
 			}
         click_source.GetComponent<AudioSource>().PlayOneShot(button_clicksound);

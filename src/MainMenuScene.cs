@@ -46,8 +46,8 @@ public class MainMenuScene : MonoBehaviour
 
           adstest.Instance.InitializeUnityAds(false);
             adstest.Instance.InitializeAdsColony();
-            adstest.Instance.InitChatboost();
-            adstest.Instance.InitLeatbolt();
+            adstest.Instance.InitChartboost();
+            adstest.Instance.InitLeadbolt();
 
         }
 

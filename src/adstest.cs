@@ -22,17 +22,17 @@ public class adstest
     private static adstest _instance;
 
     public string AdmobBannerId = string.Empty;
-    public string AdmobIntertestialID = string.Empty;
+    public string AdmobInterstitialID = string.Empty;
 
     public static string AppID = "YOUR_ADCOLONY_APP_ID";
     public static string Appversion=string.Empty;
     public static string ZoneID = "YOUR_ADCOLONY_ZONE_ID";
 
 
-    public string UntiyAdId = "YOUR_UNITY_ADS_GAME_ID";
+    public string UnityAdId = "YOUR_UNITY_ADS_GAME_ID";
 
 
-    public static string leatboltApiKey = "YOUR_LEADBOLT_API_KEY";
+    public static string leadboltApiKey = "YOUR_LEADBOLT_API_KEY";
 
     public static adstest Instance
 
@@ -55,7 +55,7 @@ public class adstest
     public void InitializeUnityAds(bool testmode)
     {
 
-        Advertisement.Initialize(UntiyAdId, testmode);
+        Advertisement.Initialize(UnityAdId, testmode);
     }
     public void Load_Admob_Banner()
     {
@@ -67,18 +67,18 @@ public class adstest
 
 
     }
-    public void Show_Admob_Bnanner()
+    public void Show_Admob_Banner()
     {
         // Show Ads
         AdmobAd.Instance().ShowBannerAd();
     }
 
-    public void InitChatboost()
+    public void InitChartboost()
     {
         CBExternal.cacheInterstitial(CBLocation.Default);
     }
 
-    public void ShowChatboost()
+    public void ShowChartboost()
     {
         CBExternal.showInterstitial(CBLocation.Default);
     }
@@ -127,9 +127,9 @@ public class adstest
     }
 
 
-    public IEnumerator ShowLeadboltIntertestial()
+    public IEnumerator ShowLeadboltInterstitial()
     {
-        // Waits for the "inapp" placement to report ready before loading it; CacheLeatbolt must
+        // Waits for the "inapp" placement to report ready before loading it; CacheLeadbolt must
         // have cached that placement first.
         while (!AppTrackerUnitySDK.AppTrackerAndroid.isAdReady("inapp"))
         {
@@ -142,13 +142,13 @@ public class adstest
         AppTrackerUnitySDK.AppTrackerAndroid.loadModule("inapp");
     }
 
-    public void InitLeatbolt()
+    public void InitLeadbolt()
     {
-        AppTrackerUnitySDK.AppTrackerAndroid.startSession(leatboltApiKey);
+        AppTrackerUnitySDK.AppTrackerAndroid.startSession(leadboltApiKey);
     }
 
 
-    public void CacheLeatbolt()
+    public void CacheLeadbolt()
     {
         AppTrackerUnitySDK.AppTrackerAndroid.loadModuleToCache("inapp");
     }

@@ -115,7 +115,7 @@ public class LevelTests : Play
     public void AdmobCallsDoWhatTheirNamesSay()
     {
         Assert.Equal("AdMob: SmartBanner banner loaded at Bottom\n", Printed(adstest.Instance.Load_Admob_Banner));
-        Assert.Equal("AdMob: banner shown\n", Printed(adstest.Instance.Show_Admob_Bnanner));
+        Assert.Equal("AdMob: banner shown\n", Printed(adstest.Instance.Show_Admob_Banner));
         Assert.Equal("AdMob: interstitial loaded\n", Printed(adstest.Instance.Load_Admob_InterstitialAd));
         Assert.Equal("AdMob: interstitial shown\n", Printed(adstest.Instance.Show_Admob_InterstitialAd));
     }
