@@ -95,7 +95,7 @@ public class LevelSelectionScript : MonoBehaviour
 			objective.gameObject.SetActive(true);
 			
 		  StopAllCoroutines();
-		  StartCoroutine(TypeWiter());
+		  StartCoroutine(TypeWriter());
         
 		}
         
@@ -113,7 +113,7 @@ public class LevelSelectionScript : MonoBehaviour
 	
 	
 	
-	 IEnumerator TypeWiter()
+	 IEnumerator TypeWriter()
 	 {
 	      String l=objectives[temp];
 		

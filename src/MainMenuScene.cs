@@ -71,7 +71,7 @@ public class MainMenuScene : MonoBehaviour
 
             // Later visits skip the splash and build the menu at once.
             spriterenderer.gameObject.SetActive(false);
-            SetRefrences();
+            SetReferences();
 
 
 
@@ -141,7 +141,7 @@ public class MainMenuScene : MonoBehaviour
     }
 
 
-    void SetRefrences()
+    void SetReferences()
     {
 
         // The menu is used as a clone of the Mainmenu template, and Loading_event reaches into
@@ -184,7 +184,7 @@ public class MainMenuScene : MonoBehaviour
 
         spriterenderer.material.color = new Color(255 / 255.0f, 255 / 255.0f, 255 / 255.0f, 255 / 255.0f);
         spriterenderer.gameObject.SetActive(false);
-        SetRefrences();
+        SetReferences();
     }
 
     public void Loading_event()
