@@ -9,14 +9,14 @@ public class GameTimer : MonoBehaviour
 {
 
 	private float offset_time;
-	private float start_time;
+	private float time_limit;
     private float pause_time;
     private float pause_offset;
     private bool paused_time;
     public float current_time;
     bool start_timer;
     GameObject timer_text;
-    int temp;
+    int time_left;
 
     void Start()
     {
@@ -24,8 +24,8 @@ public class GameTimer : MonoBehaviour
     }
     void Update()
     {
-        temp = GameManager.timeperlevel[Application.loadedLevel - 3] - (int)current_time;
-        timer_text.GetComponent<Text>().text = (temp / 60).ToString() + ": " + (temp % 60) ;
+        time_left = GameManager.timeperlevel[Application.loadedLevel - 3] - (int)current_time;
+        timer_text.GetComponent<Text>().text = (time_left / 60).ToString() + ": " + (time_left % 60) ;
         PlayerPrefs.SetInt("Seconds", (int)current_time);
         if (TimerCompleted() && !Constants.isgameover && !Constants.Isgamepaused)
         {
@@ -37,14 +37,14 @@ public class GameTimer : MonoBehaviour
 	public void InitTimer(int timeDuration)
 	{
 		
-        this.start_time = timeDuration;
+        this.time_limit = timeDuration;
 	}
 
     public void Start_timer()
     {
         start_timer = true;
         // offset_time is the level time at which the limit runs out, with pauses not yet counted.
-        offset_time = start_time + Time.timeSinceLevelLoad;
+        offset_time = time_limit + Time.timeSinceLevelLoad;
     }
     public void Pause_time()
     {
@@ -65,7 +65,7 @@ public class GameTimer : MonoBehaviour
             {
                 // Example: a 140 s limit started at 0, with 10 s paused and the clock at 50 gives
                 // 140 - (150 - 50) = 40 s elapsed.
-                current_time = start_time - ( ( offset_time + pause_time ) - Time.timeSinceLevelLoad );
+                current_time = time_limit - ( ( offset_time + pause_time ) - Time.timeSinceLevelLoad );
                 return false;
             }
             else

@@ -17,11 +17,9 @@ public class PathShow : MonoBehaviour
 
 
 
-        GameObject temp = this.transform.gameObject;
-
         Transform[] nodes = Array.FindAll(Nodes, (child) =>
         {
-            if (child.name != temp.name)
+            if (child.name != name)
             {
                 return true;
             }
