@@ -155,9 +155,9 @@ public class GameManager : MonoBehaviour
         if (Constants.isgameover)
         {
 
-            if (battlesource.GetComponent<AudioSource>().isPlaying)
+            if (battlesource.isPlaying)
             {
-                battlesource.GetComponent<AudioSource>().Stop();
+                battlesource.Stop();
             }
             // The showad flag makes the interstitial load only once per game over.
             if (!showad)
