@@ -55,7 +55,7 @@ public class MainMenuScene : MonoBehaviour
 
         // Opaque white and white at alpha 153/255 (about 0.6); Update pulses the splash between
         // the two.
-        mainColor = new Color(255 / 255.0f, 255 / 255.0f, 255 / 255.0f);
+        mainColor = Color.white;
         secondcolor = new Color(255 / 255.0f, 255 / 255.0f, 255 / 255.0f, 153 / 255.0f);
 
         // First visit only: the splash pulses for two seconds before SetMainMenu replaces it with
@@ -182,7 +182,7 @@ public class MainMenuScene : MonoBehaviour
 
 
 
-        spriterenderer.material.color = new Color(255 / 255.0f, 255 / 255.0f, 255 / 255.0f, 255 / 255.0f);
+        spriterenderer.material.color = Color.white;
         spriterenderer.gameObject.SetActive(false);
         SetReferences();
     }

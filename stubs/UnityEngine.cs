@@ -341,6 +341,7 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public static Color red => new Color(1, 0, 0);
+        public static Color white => new Color(1, 1, 1);
 
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
